@@ -52,20 +52,20 @@ internal class Module
     #endregion
 
     /// <summary>
-    /// Copies s as ANSI onto the unmanaged heap and stores its address in the first four bytes of
-    /// a; each call needs exactly one matching FreeMemStr.
+    /// Copies s as ANSI onto the unmanaged heap and stores its address at the start of a; each
+    /// call needs exactly one matching FreeMemStr.
     /// </summary>
     public static unsafe Helper.CharStr* CStringToManaged(Helper.CharStr* a, string s)
     {
         IntPtr tempIP = Marshal.StringToHGlobalAnsi(s);
-        *((int*)a) = (int)tempIP;
+        *((IntPtr*)a) = tempIP;
         return a;
     }
 
     public static unsafe void FreeMemStr(Helper.CharStr* a)
     {
         IntPtr tempIP;
-        tempIP = new IntPtr(*((int*)a));
+        tempIP = *((IntPtr*)a);
         Marshal.FreeHGlobal(tempIP);
     }
 
@@ -74,7 +74,7 @@ internal class Module
     /// </summary>
     public static unsafe sbyte* ManagedToCString(Helper.CharStr* a)
     {
-        return (sbyte*)*((int*)a);
+        return (sbyte*)*((IntPtr*)a);
     }
 
     public static unsafe int WinMain(HINSTANCE__* hInstance,
@@ -83,7 +83,8 @@ internal class Module
                                      int nCmdShow)
     {
         // Set before any form is created, because Windows Forms needs a single-threaded apartment.
-        Thread.CurrentThread.ApartmentState = ApartmentState.STA;
+        if (Thread.CurrentThread.GetApartmentState() != ApartmentState.STA)
+            Thread.CurrentThread.ApartmentState = ApartmentState.STA;
 
         // Must come before creating Form1, or its controls draw in the classic style.
         Application.EnableVisualStyles();
