@@ -52,21 +52,18 @@ internal class Module
     #endregion
 
     /// <summary>
-    /// Copies s as ANSI onto the unmanaged heap and stores its address at the start of a; each
-    /// call needs exactly one matching FreeMemStr.
+    /// Copies s as ANSI onto the unmanaged heap and stores its address in a; each call needs
+    /// exactly one matching FreeMemStr.
     /// </summary>
     public static unsafe Helper.CharStr* CStringToManaged(Helper.CharStr* a, string s)
     {
-        IntPtr tempIP = Marshal.StringToHGlobalAnsi(s);
-        *((IntPtr*)a) = tempIP;
+        a->Address = Marshal.StringToHGlobalAnsi(s);
         return a;
     }
 
     public static unsafe void FreeMemStr(Helper.CharStr* a)
     {
-        IntPtr tempIP;
-        tempIP = *((IntPtr*)a);
-        Marshal.FreeHGlobal(tempIP);
+        Marshal.FreeHGlobal(a->Address);
     }
 
     /// <summary>
@@ -74,7 +71,7 @@ internal class Module
     /// </summary>
     public static unsafe sbyte* ManagedToCString(Helper.CharStr* a)
     {
-        return (sbyte*)*((IntPtr*)a);
+        return (sbyte*)a->Address;
     }
 
     public static unsafe int WinMain(HINSTANCE__* hInstance,

@@ -8,7 +8,6 @@ namespace Helper
 {
     internal struct CharStr
     {
-        // Pointer-sized, because Module stores a string's address at its start.
         public IntPtr Address;
     }
 }
