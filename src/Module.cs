@@ -55,7 +55,7 @@ internal class Module
     /// Copies s as ANSI onto the unmanaged heap and stores its address in a; each call needs
     /// exactly one matching FreeMemStr.
     /// </summary>
-    public static unsafe Helper.CharStr* CStringToManaged(Helper.CharStr* a, string s)
+    public static unsafe Helper.CharStr* StringToCharStr(Helper.CharStr* a, string s)
     {
         a->Address = Marshal.StringToHGlobalAnsi(s);
         return a;

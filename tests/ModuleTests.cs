@@ -33,7 +33,7 @@ public unsafe class ModuleTests
     public void StringRoundTripsThroughUnmanagedMemory()
     {
         Helper.CharStr s;
-        Module.CStringToManaged(&s, "hello");
+        Module.StringToCharStr(&s, "hello");
         Assert.Equal("hello", new string(Module.ManagedToCString(&s)));
         Module.FreeMemStr(&s);
     }
